@@ -8,7 +8,7 @@ namespace loadModel
     {
         MyGL model;// Specifics to this file
         private String lastEvent;
-        bool isleftdown = false;
+        bool isrightdown = false;
         public MyMouse(MyGL m)
         {
             model = m;
@@ -27,19 +27,19 @@ namespace loadModel
 
             if (e.type == Mouse.EventType.DN && e.button == 2)
             {
-                isleftdown = true;
+                isrightdown = true;
             }
 
             if (e.type == Mouse.EventType.UP && e.button == 2)
             {
-                isleftdown = false;
+                isrightdown = false;
             }
 
-            if (isleftdown == true)
+            if (isrightdown == true)
             {
                 model.monkey.rotate.Y += dx;
             }
-            if (isleftdown == true)
+            if (isrightdown == true)
             {
                 model.my += dy;
             }
