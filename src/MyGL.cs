@@ -57,12 +57,9 @@ namespace loadModel
              */
             OpenGL.glLoadIdentity();
 
-            int width = renderSize.Width;
-            int height = renderSize.Height;
-           
             /* Describe how and with what settings we want to draw the scene
              */
-            double aspect = (double)width / (double)height;
+            double aspect = (double)renderSize.Width / renderSize.Height;
             GLU.gluPerspective(45.0, aspect, 0.1f, 1000.0);
 
             /* Create a variable for the camera positions, creating and
@@ -84,7 +81,7 @@ namespace loadModel
             System.Drawing.Size canvasSize = 
                 this.view.Size;
             double canvasSizeRatio = (double)canvasSize.Width / 
-                (double)canvasSize.Height;
+                canvasSize.Height;
             if (aspect > canvasSizeRatio)
             {
                 // Broader than tall
